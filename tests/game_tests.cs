@@ -12,7 +12,7 @@ public class game_tests
 {
     static void run(params string[] lines)
     {
-        foreach (var line in lines) host.run(line);
+        foreach (var line in lines) scene_host.run(line);
     }
 
     static bool shown(string name) => GameObject.Find(name) != null;
@@ -21,7 +21,7 @@ public class game_tests
     static void enter(int level, int heli, int unlocked = 4)
     {
         PlayerPrefs.SetInt("unlocked_level", unlocked);
-        host.start();
+        scene_host.start();
         run("click play", "click level" + level, "click next");
         for (int i = 0; i < heli; i++) run("click right");
         run("click next");
@@ -45,7 +45,7 @@ public class game_tests
     {
         var output = new StringWriter();
         Console.SetOut(output);
-        host.start();
+        scene_host.start();
         run("click link");
         Assert.Contains("open https://example.com/", output.ToString());
         run("click exit");
@@ -62,7 +62,7 @@ public class game_tests
     public void level_selection_unlocks_and_selects()
     {
         PlayerPrefs.SetInt("unlocked_level", 2);
-        host.start();
+        scene_host.start();
         run("click play");
         Assert.Equal(new[] { false, false, false, true, true }, Enumerable.Range(0, 5).Select(i => shown("lock" + i)));
         Assert.False(shown("next"));
@@ -78,7 +78,7 @@ public class game_tests
     public void heli_selection_stays_within_four_and_saves_player()
     {
         PlayerPrefs.SetInt("unlocked_level", 0);
-        host.start();
+        scene_host.start();
         run("click play", "click level0", "click next");
         Button right = GameObject.Find("right").GetComponent<Button>(), left = GameObject.Find("left").GetComponent<Button>();
         Assert.False(left.interactable);

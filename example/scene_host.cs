@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 
-public static class host
+public static class scene_host
 {
     const float frame = 0.02f;
     static readonly string[] axes = { "Horizontal", "Vertical", "Horizontal1" };
@@ -47,7 +47,7 @@ public static class host
                     if (!button.interactable) Console.WriteLine(word[1] + " is not interactable");
                     else
                     {
-                        button.onClick();
+                        button.onClick?.Invoke();
                         Engine.Frame(frame);
                     }
                     break;
