@@ -26,6 +26,9 @@ public class Heli_controls : MonoBehaviour
         count_cut_bushes.bush_count = 0;
     }
 	void Update () {
+        // The fields still hold last frame's axes, so the clears below can tell a stick that has just
+        // come back to centre from one at rest.
+        float last_horizontal = horizontal, last_vertical = vertical, last_vertical1 = vertical1;
         horizontal = CrossPlatformInputManager.GetAxis("Horizontal");
         vertical = CrossPlatformInputManager.GetAxis("Vertical");
         vertical1 = CrossPlatformInputManager.GetAxis("Horizontal1");
@@ -89,15 +92,15 @@ public class Heli_controls : MonoBehaviour
             move_left = false;
             move_right = false;
         }
-        // These clears run last, so a centred axis overrides anything set earlier in the same
-        // frame.
-        if (horizontal == 0 )
+        // These clears run only in the frame an axis comes back to centre, so a held button keeps
+        // its flag while the stick rests.
+        if (horizontal == 0 && last_horizontal != 0)
         {
 
             forward = false;
             backwords = false;
         }
-        if (vertical == 0)
+        if (vertical == 0 && last_vertical != 0)
         {
             move_left = false;
             move_right = false;
@@ -105,7 +108,7 @@ public class Heli_controls : MonoBehaviour
            
 
         }
-        if (vertical1 == 0)
+        if (vertical1 == 0 && last_vertical1 != 0)
         {
             left = false;
             right = false;

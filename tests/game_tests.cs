@@ -148,7 +148,7 @@ public class game_tests
         foreach (var name in new[] { "up", "down", "forward", "backwords", "move_right", "move_left", "right", "left" })
         {
             var flag = typeof(Heli_controls).GetField(name);
-            run("press " + name);
+            run("press " + name, "wait 0.1");
             Assert.True((bool)flag.GetValue(null), name);
             run("release " + name);
             Assert.False((bool)flag.GetValue(null), name);
