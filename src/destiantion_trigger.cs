@@ -40,6 +40,14 @@ public class destiantion_trigger : MonoBehaviour
 
         }
     }
+    // Leaving the destination hides the drop button, so a load is only dropped here.
+    public void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.tag == "pick_tree")
+        {
+            drop_tree_button.SetActive(false);
+        }
+    }
     public void on_drop_tree()
     {
         // Detaching the first child releases the load. Each drop counts toward level_design's

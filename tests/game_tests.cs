@@ -200,7 +200,9 @@ public class game_tests
         run("touch tree0 claw", "wait 0.1", "click clamp");
         var tree = GameObject.Find("tree0").transform;
         Assert.Same(GameObject.Find("claw").transform, tree.parent);
-        run("wait 1", "touch claw destination", "wait 0.1");
+        run("wait 1", "touch claw destination", "wait 0.1", "part claw destination");
+        Assert.False(shown("drop"));
+        run("touch claw destination", "wait 0.1");
         Assert.True(shown("drop"));
         run("click drop");
         Assert.Null(tree.parent);
