@@ -35,10 +35,15 @@ public class picking_tree : MonoBehaviour
     public void check()
     {
         pick_tree = GameObject.FindGameObjectWithTag("pick_tree");
-        // Counts as carrying when the pick_tree object has a child or a pickup has happened.
-        // Otherwise once is reset and the other arrow shows.
+        // Counts as carrying when the pick_tree object has a child or a pickup has happened. When
+        // the pick_tree object is empty again the pickup is over: once is reset, and the next check
+        // shows the other arrow.
         if (pick_tree.transform.childCount >0||!once)
         {
+            if (pick_tree.transform.childCount == 0)
+            {
+                once = true;
+            }
             animation_button.SetActive(false);
             arrow[1].SetActive(true);
             arrow[0].SetActive(false);

@@ -250,8 +250,9 @@ public class game_tests
         play(3, 0);
         run("touch claw destination", "wait 0.1");
         Assert.False(shown("drop"));
-        run("part claw destination", "touch tree0 claw", "wait 0.1", "click clamp", "wait 1", "touch claw destination", "wait 0.1", "click drop", "wait 0.1");
+        run("part claw destination", "touch tree0 claw", "wait 0.1", "click clamp", "wait 1", "touch claw destination", "wait 0.1", "click drop", "wait 0.3");
         Assert.Equal(1, destiantion_trigger.tree_drop_count);
         Assert.False(shown("level_complete_screen"));
+        Assert.False(shown("arrow1"));
     }
 }
