@@ -19,8 +19,9 @@ public class level_selection : MonoBehaviour
    public void level_unlocking()
     {
         // The loop is inclusive because unlocked_level is the highest playable index. With 0, the
-        // default when unset, level 0 opens; with 2, levels 0 to 2 open.
-        for(int c=0;c<=PlayerPrefs.GetInt("unlocked_level");c++)
+        // default when unset, level 0 opens; with 2, levels 0 to 2 open. Finishing the last level
+        // sets it past the last lock, so the loop stops at the end of the array.
+        for(int c=0;c<=PlayerPrefs.GetInt("unlocked_level")&&c<locks_image.Length;c++)
         {
             locks_image[c].SetActive (false);
         }
