@@ -22,8 +22,11 @@ public class Heli_controls : MonoBehaviour
     
     void Start()
     {
-        // Statics survive a reload of the gameplay scene, so the bush total is reset here.
+        // Statics survive a reload of the gameplay scene, so the bush total, the in-area flag and the
+        // clamp flag are reset here.
         count_cut_bushes.bush_count = 0;
+        count_cut_bushes.once = false;
+        Cutter_change.pick_tree = false;
     }
 	void Update () {
         // The fields still hold last frame's axes, so the clears below can tell a stick that has just

@@ -180,6 +180,8 @@ public class game_tests
         run("wait 1");
         Assert.False(Cutter_change.pick_tree);
         Assert.True(shown("clamp"));
+        run("click clamp", "click pause", "click restart", "wait 1", "click okay");
+        Assert.False(Cutter_change.pick_tree);
     }
 
     [Fact]
@@ -191,6 +193,8 @@ public class game_tests
         Assert.Equal(1f / 18, GameObject.Find("fill").GetComponent<Image>().fillAmount, 5);
         run("part vertical_cutter area2", "touch vertical_cutter bush1");
         Assert.Equal(1, count_cut_bushes.bush_count);
+        run("touch vertical_cutter area2", "click pause", "click restart", "wait 1", "click okay", "touch vertical_cutter bush1");
+        Assert.Equal(0, count_cut_bushes.bush_count);
     }
 
     [Fact]
